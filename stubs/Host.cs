@@ -22,6 +22,7 @@ namespace UnityEngine
             Application.loadedLevel = index;
             Application.loadedLevelName = scenes[index].name;
             scenes[index].build();
+            StartNew();
         }
 
         // A name with no scene registered (an engine scene such as "Loading") is kept and printed.
@@ -41,8 +42,7 @@ namespace UnityEngine
 
         static void EndScene()
         {
-            objects.ForEach(o => Object.Destroy(o));
-            objects.Clear();
+            objects.ToList().ForEach(Object.Destroy);
             invokes.Clear();
         }
 
@@ -53,14 +53,8 @@ namespace UnityEngine
             {
                 Time.deltaTime = Time.timeScale / 60f;
                 clock += Time.deltaTime;
-                var behaviours = objects.Where(o => o.activeSelf)
-                    .SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
-                foreach (var behaviour in behaviours.Where(b => !b.started))
-                {
-                    behaviour.started = true;
-                    Call(behaviour, "Start");
-                }
-                foreach (var behaviour in behaviours.Where(b => b))
+                StartNew();
+                foreach (var behaviour in Live().Where(b => b))
                     Call(behaviour, "Update");
                 while (invokes.Count > 0 && invokes.Min(i => i.due) <= clock)
                 {
@@ -69,6 +63,19 @@ namespace UnityEngine
                     if (next.target)
                         Call(next.target, next.method);
                 }
+            }
+        }
+
+        static List<MonoBehaviour> Live() => objects.Where(o => o.activeSelf)
+            .SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled).ToList();
+
+        // Start comes once, before a behaviour's first Update and before any event reaches the scene.
+        static void StartNew()
+        {
+            foreach (var behaviour in Live().Where(b => !b.started))
+            {
+                behaviour.started = true;
+                Call(behaviour, "Start");
             }
         }
 

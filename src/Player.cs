@@ -138,9 +138,9 @@ public class Player : MonoBehaviour
 	{
 			timer -=Time.deltaTime;
 			// The cast applies before the division. For example, 125.7 seconds becomes 125, which
-			// gives 2 minutes and 5 seconds and shows "02:05".
-			minutes = (int)timer / 60;
-			seconds = (int)timer % 60;
+			// gives 2 minutes and 5 seconds and shows "02:05". Once the time is up it shows "00:00".
+			minutes = (int)Mathf.Max(timer, 0) / 60;
+			seconds = (int)Mathf.Max(timer, 0) % 60;
 			timing.text =  minutes.ToString("00")+":"+seconds.ToString("00");
 
 			// This only fires while the timer is between -1 and 0. AdsBtn is set straight away so
@@ -254,8 +254,9 @@ public class Player : MonoBehaviour
                         CamChangeBtn.GetComponent<Button>().interactable = true;
                     }
                     // This releases the freeze set in OnTriggerStay so the bus can drive again. It
-                    // runs on every frame until girlrun changes.
+                    // runs once a stop, so the freeze at the final stop holds.
                     this.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.None;
+                    girlrun = false;
 
                     crowdSound.Stop();
 
@@ -283,10 +284,12 @@ public class Player : MonoBehaviour
 
     /// <summary>
     /// Every collision counts as damage, whatever was hit. Each one adds 10%, so the tenth
-    /// collision shows 100% and loses the level.
+    /// collision shows 100% and loses the level. Once the level is won or lost, collisions no
+    /// longer count.
     /// </summary>
     void OnCollisionEnter(Collision other)
     {
+        if (AdsBtn) return;
         live++;
         print("live  "+live);
         Damagetxt.text = (10 * live).ToString()+"%";
@@ -298,18 +301,18 @@ public class Player : MonoBehaviour
             lose.Play();
             WinLose.text = "CRASHED";
             Invoke("LoseLevl", 2.0f);
-
+            AdsBtn = true;
 
         }
 
-        // Falling into water loses the level at once, but only before an end screen has been
-        // shown.
+        // Falling into water loses the level at once, but only before the level is won or lost.
         if(other.gameObject.tag == "water" && AdsBtn == false)
         {
             WinLose.gameObject.SetActive(true);
             lose.Play();
             WinLose.text = "CRASHED";
             Invoke("LoseLevl", 2.0f);
+            AdsBtn = true;
         }
 
 
@@ -374,7 +377,7 @@ public class Player : MonoBehaviour
             admob.Admob.Instance().removeBanner("defaultBanner");
 		}
 
-        // Setting AdsBtn blocks later time-up, water and drop-off triggers from running again.
+        // Setting AdsBtn blocks later time-up, collision, water and drop-off triggers.
         AdsBtn = true;
     }
     /// <summary>
@@ -486,8 +489,10 @@ public class Player : MonoBehaviour
 
                     this.gameObject.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
                     TimerImage.SetActive(true);
-                    // LevelUpd runs two seconds later to show the win message.
+                    // LevelUpd runs two seconds later to show the win message. The win is decided
+                    // here, so a later crash or time-up can no longer lose the level.
                     Invoke("LevelUpd", 2f);
+                    AdsBtn = true;
                 }
                 else
                 {

@@ -116,6 +116,7 @@ namespace UnityEngine
     public static class Mathf
     {
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0f, 1f);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Time

@@ -93,8 +93,19 @@ public class GameTests
         Hit("wall");
         Assert.Equal("100%", p.Damagetxt.text);
         Assert.Equal("CRASHED", Message(p));
+        Hit("wall");
+        Assert.Equal("100%", p.Damagetxt.text);
         Host.Play(2.1f);
         Assert.True(p.Lospanel.activeSelf);
+        Assert.Single(Lines(), l => l == "Lose In");
+
+        p = Level(1);
+        UseStops("cubeget", "cubestopget", "cubestopget", "cubestopgive", "cubestopgive", "cubegive");
+        for (int hit = 0; hit < 10; hit++)
+            Hit("wall");
+        Host.Play(4.1f);
+        Assert.True(p.Cmpltpanel.activeSelf);
+        Assert.False(p.Lospanel.activeSelf);
     }
 
     [Fact]

@@ -79,7 +79,7 @@ public class GameTests
         Host.Play(2);
         Assert.True(p.Lospanel.activeSelf);
         Host.Play(1000);
-        Assert.Single(log.ToString().Split('\n'), l => l.Trim() == "Lose In");
+        Assert.Single(Lines(), l => l == "Lose In");
     }
 
     [Fact]

@@ -22,7 +22,7 @@ public class Player : MonoBehaviour
 
     public GameObject particleWave;
 
-    private bool AdsBtn;
+    private bool levelOver;
 
     public Text WinLose;
     public AudioSource win;
@@ -143,14 +143,14 @@ public class Player : MonoBehaviour
 			seconds = (int)Mathf.Max(timer, 0) % 60;
 			timing.text =  minutes.ToString("00")+":"+seconds.ToString("00");
 
-			// This only fires while the timer is between -1 and 0. AdsBtn is set straight away so
+			// This only fires while the timer is between -1 and 0. levelOver is set straight away so
 			// the following frames in that second do not schedule another loss.
-			if(timer <0&& timer>-1 && AdsBtn ==false)
+			if(timer <0&& timer>-1 && levelOver ==false)
 			{
 				WinLose.gameObject.SetActive(true);
 				WinLose.text="Times Up";
 				Invoke("LoseLevl", 2.0f);
-				AdsBtn = true;
+				levelOver = true;
 
 			}
             timeSound += Time.deltaTime;
@@ -289,7 +289,7 @@ public class Player : MonoBehaviour
     /// </summary>
     void OnCollisionEnter(Collision other)
     {
-        if (AdsBtn) return;
+        if (levelOver) return;
         live++;
         print("live  "+live);
         Damagetxt.text = (10 * live).ToString()+"%";
@@ -301,18 +301,18 @@ public class Player : MonoBehaviour
             lose.Play();
             WinLose.text = "CRASHED";
             Invoke("LoseLevl", 2.0f);
-            AdsBtn = true;
+            levelOver = true;
 
         }
 
         // Falling into water loses the level at once, but only before the level is won or lost.
-        if(other.gameObject.tag == "water" && AdsBtn == false)
+        if(other.gameObject.tag == "water" && levelOver == false)
         {
             WinLose.gameObject.SetActive(true);
             lose.Play();
             WinLose.text = "CRASHED";
             Invoke("LoseLevl", 2.0f);
-            AdsBtn = true;
+            levelOver = true;
         }
 
 
@@ -326,7 +326,7 @@ public class Player : MonoBehaviour
         }
 
         // Leaving a water trigger goes straight to the lose screen with no two-second delay.
-        if (other.gameObject.tag == "water" && AdsBtn == false) {
+        if (other.gameObject.tag == "water" && levelOver == false) {
             LoseLevl();
             lose.Play();
         }
@@ -377,8 +377,8 @@ public class Player : MonoBehaviour
             admob.Admob.Instance().removeBanner("defaultBanner");
 		}
 
-        // Setting AdsBtn blocks later time-up, collision, water and drop-off triggers.
-        AdsBtn = true;
+        // Setting levelOver blocks later time-up, collision, water and drop-off triggers.
+        levelOver = true;
     }
     /// <summary>
     /// This mirrors WinLevl with the lose panel. Heyzap is tried first here, unlike on the win
@@ -422,7 +422,7 @@ public class Player : MonoBehaviour
             admob.Admob.Instance().removeBanner("defaultBanner");
 		}
 
-        AdsBtn = true;
+        levelOver = true;
     }
 
     public void Restart ()
@@ -482,7 +482,7 @@ public class Player : MonoBehaviour
             {
                 // Drop-off finishes the level only when no pickup or intermediate stop is still
                 // active. FindWithTag ignores inactive objects, so used stops do not count.
-                if (AdsBtn == false && (GameObject.FindWithTag("cubeget")) == false && (GameObject.FindWithTag("cubestopget")) == false && (GameObject.FindWithTag("cubestopgive")) == false)
+                if (levelOver == false && (GameObject.FindWithTag("cubeget")) == false && (GameObject.FindWithTag("cubestopget")) == false && (GameObject.FindWithTag("cubestopgive")) == false)
                 {
                     print("hello2");
                     other.gameObject.SetActive(false);
@@ -492,7 +492,7 @@ public class Player : MonoBehaviour
                     // LevelUpd runs two seconds later to show the win message. The win is decided
                     // here, so a later crash or time-up can no longer lose the level.
                     Invoke("LevelUpd", 2f);
-                    AdsBtn = true;
+                    levelOver = true;
                 }
                 else
                 {

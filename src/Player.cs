@@ -54,7 +54,7 @@ public class Player : MonoBehaviour
     public GameObject passengerCam;
     public GameObject MainCam;
 
-    bool landelio;
+    bool mainCamRestored;
 
     GameObject CubeGet;
     GameObject CubeGetMini;
@@ -173,14 +173,14 @@ public class Player : MonoBehaviour
 
 
                 // While a passenger is moving, the view switches to passengerCam and the camera
-                // button is disabled. landelio is cleared so the main camera is restored once the
-                // passengers are gone.
+                // button is disabled. mainCamRestored is cleared so the main camera is restored once
+                // the passengers are gone.
                 if (girl)
                 {
                     MainCam.SetActive(false);
                     passengerCam.SetActive(true);
                     CamChangeBtn.GetComponent<Button>().interactable = false;
-                    landelio = false;
+                    mainCamRestored = false;
 
                     if (RCC_MobileButtons.CamSprt == true) {
                         InsideSprit.SetActive(false);
@@ -244,13 +244,13 @@ public class Player : MonoBehaviour
                 {
                     // No passengers remain. The main camera is restored only once per stop, placed
                     // 11 back on x, 5 up and 3.78 back on z from the bus.
-                    if (!landelio)
+                    if (!mainCamRestored)
                     {
                         MainCam.transform.position = this.gameObject.transform.position - new Vector3(11, -5, 3.78f);
                         passengerCam.SetActive(false);
                         MainCam.SetActive(true);
 
-                        landelio = true;
+                        mainCamRestored = true;
                         CamChangeBtn.GetComponent<Button>().interactable = true;
                     }
                     // This releases the freeze set in OnTriggerStay so the bus can drive again. It

@@ -18,7 +18,7 @@ public class Player : MonoBehaviour
     public GameObject trybtn;
     public GameObject loading;
     public Text Checkpoints;
-    int live;
+    int collisions;
 
     public GameObject particleWave;
 
@@ -290,11 +290,11 @@ public class Player : MonoBehaviour
     void OnCollisionEnter(Collision other)
     {
         if (levelOver) return;
-        live++;
-        print("live  "+live);
-        Damagetxt.text = (10 * live).ToString()+"%";
+        collisions++;
+        print("live  "+collisions);
+        Damagetxt.text = (10 * collisions).ToString()+"%";
 
-        if (live > 9)
+        if (collisions > 9)
         {
            
             WinLose.gameObject.SetActive(true);

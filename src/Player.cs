@@ -56,8 +56,8 @@ public class Player : MonoBehaviour
 
     bool mainCamRestored;
 
-    GameObject CubeGet;
-    GameObject CubeGetMini;
+    GameObject BusGate;
+    GameObject DropPoint;
 
 	public Text timing;
 	float timer;
@@ -117,11 +117,11 @@ public class Player : MonoBehaviour
 
         if ((GameObject.FindWithTag("busgate")))
         {
-            CubeGet = GameObject.FindWithTag("busgate");
+            BusGate = GameObject.FindWithTag("busgate");
         }
         if ((GameObject.FindWithTag("Cubes")))
         {
-            CubeGetMini = GameObject.FindWithTag("Cubes");
+            DropPoint = GameObject.FindWithTag("Cubes");
         }
 
         animator = GetComponent<Animator>();
@@ -220,16 +220,16 @@ public class Player : MonoBehaviour
                         // m after one frame. The passenger slows as it nears the target and never
                         // quite reaches it.
                         girl.transform.position = new Vector3(
-                              Mathf.Lerp(girl.transform.position.x, CubeGet.transform.position.x, .015f),
-                              Mathf.Lerp(girl.transform.position.y, CubeGet.transform.position.y, .015f),
-                              Mathf.Lerp(girl.transform.position.z, CubeGet.transform.position.z, .015f));
+                              Mathf.Lerp(girl.transform.position.x, BusGate.transform.position.x, .015f),
+                              Mathf.Lerp(girl.transform.position.y, BusGate.transform.position.y, .015f),
+                              Mathf.Lerp(girl.transform.position.z, BusGate.transform.position.z, .015f));
                     }
                     else if (girl.tag == "girlinside")
                     {
                         girl.transform.position = new Vector3(
-                                 Mathf.Lerp(girl.transform.position.x, CubeGetMini.transform.position.x, .015f),
-                                 Mathf.Lerp(girl.transform.position.y, CubeGetMini.transform.position.y, .015f),
-                                 Mathf.Lerp(girl.transform.position.z, CubeGetMini.transform.position.z, .015f));
+                                 Mathf.Lerp(girl.transform.position.x, DropPoint.transform.position.x, .015f),
+                                 Mathf.Lerp(girl.transform.position.y, DropPoint.transform.position.y, .015f),
+                                 Mathf.Lerp(girl.transform.position.z, DropPoint.transform.position.z, .015f));
                     }
                 }
                 else if ((GameObject.FindWithTag("girl")))

@@ -193,24 +193,24 @@ public class Player : MonoBehaviour
                     }
                     // The animator bool depends on the character object's exact name. A name not
                     // listed here moves without a run animation.
-                    if (girl.gameObject.name == "Civilian_Mother")
+                    if (girl.name == "Civilian_Mother")
                     {
                         girl.GetComponent<Animator>().SetBool("RunMother", true);
                     }
 
-                    else if (girl.gameObject.name == "Civilian_Male03")
+                    else if (girl.name == "Civilian_Male03")
                     {
                         girl.GetComponent<Animator>().SetBool("RunMale1", true);
                     }
-                    else if (girl.gameObject.name == "Civilian_Female02")
+                    else if (girl.name == "Civilian_Female02")
                     {
                         girl.GetComponent<Animator>().SetBool("RunFemale2", true);
                     }
-                    else if (girl.gameObject.name == "Civilian_Female01")
+                    else if (girl.name == "Civilian_Female01")
                     {
                         girl.GetComponent<Animator>().SetBool("RunFemale1", true);
                     }
-                    else if (girl.gameObject.name == "Civilian_Father")
+                    else if (girl.name == "Civilian_Father")
                     {
                         girl.GetComponent<Animator>().SetBool("RunFather", true);
                     }

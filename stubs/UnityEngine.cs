@@ -39,7 +39,6 @@ namespace UnityEngine
             Host.objects.Add(this);
         }
 
-        public GameObject gameObject => this;
         public void SetActive(bool value) => activeSelf = value;
 
         public Component AddComponent(Type type)

@@ -96,10 +96,9 @@ public class Player : MonoBehaviour
 
 		Damagetxt.text = "0%";
 
-        GameObject[] Cubes = GameObject.FindGameObjectsWithTag("Cubes");
         // Only active objects are found, so this shows the number of "Cubes" objects present when
         // the level loads.
-        Checkpoints.text = Cubes.Length.ToString();
+        Checkpoints.text = GameObject.FindGameObjectsWithTag("Cubes").Length.ToString();
         // Audio is paused by both end screens and must be resumed here, or a reloaded level would
         // start silent.
         AudioListener.pause = false;

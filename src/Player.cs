@@ -9,7 +9,6 @@ using UnityEngine.UI;
 /// </summary>
 public class Player : MonoBehaviour
 {
-    private int i;
  
     public Canvas EndingCanvas;
     public GameObject Cmpltpanel;
